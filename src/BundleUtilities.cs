@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public static class BundleUtilities {
+	public static string BundleVersion {
+		get { return Application.version; }
+	}
+
+	public static string BundleLink {
+		get { return "market://details?id=" + Application.identifier; }
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+
+public interface IInterstitialAds {
+	bool CanShow();
+
+	void Show(Action callback);
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DALTETECShared {
+	public abstract class SaveableClass {
+		public abstract string keyToSave { get; }
+
+		public void MarkAsChanged() {
+			PlayerPrefs.SetString(keyToSave, JsonUtility.ToJson(this));
+		}
+	}
+}
