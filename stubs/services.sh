@@ -13,13 +13,13 @@ psql() { su postgres -c "psql -tAc \"$1\""; }
 [ -d "$stubs/node_modules" ] || (cd "$stubs" && npm ci --no-audit --no-fund)
 wait_for() { for _ in $(seq 120); do curl -s -o /dev/null "$1" && return; sleep 1; done; echo "$1 did not start"; exit 1; }
 if ! curl -sf -o /dev/null $PARSE_SERVER_URL/health; then
-  (cd $run && setsid "$stubs/node_modules/.bin/parse-server" --appId $PARSE_APPLICATION_ID --masterKey $PARSE_MASTER_KEY \
-    --databaseURI postgres://program:program@127.0.0.1:5432/program --port 1337 --serverURL $PARSE_SERVER_URL \
-    > $run/parse-server.log 2>&1 < /dev/null &)
+  (cd $run && exec setsid "$stubs/node_modules/.bin/parse-server" --appId $PARSE_APPLICATION_ID --masterKey $PARSE_MASTER_KEY \
+    --databaseURI postgres://program:program@127.0.0.1:5432/program --port 1337 --serverURL $PARSE_SERVER_URL) \
+    > $run/parse-server.log 2>&1 < /dev/null &
   wait_for $PARSE_SERVER_URL/health
 fi
 if ! curl -s -o /dev/null http://127.0.0.1:8088/; then
-  (setsid dotnet run "$stubs/user-server.cs" > $USER_SERVER_LOG 2>&1 < /dev/null &)
+  setsid dotnet run "$stubs/user-server.cs" > $USER_SERVER_LOG 2>&1 < /dev/null &
   wait_for http://127.0.0.1:8088/
 fi
 # Restored before http_proxy is set, as that setting would send the package restore to the stand-in too.
