@@ -8,11 +8,11 @@ public class ActualVersionChecker : MonoBehaviour
 
     private void Start()
     {
-        string s = string.Format("{0}{1}", ACTUAL_VERSION, UnityExtensions.platform);
-        int num = VersionValue(WellalorConfig.Get<string>(s, "1.00"));
-        int num2 = VersionValue(BundleUtilities.BundleVersion);
+        string key = string.Format("{0}{1}", ACTUAL_VERSION, UnityExtensions.platform);
+        int actualVersion = VersionValue(WellalorConfig.Get<string>(key, "1.00"));
+        int bundleVersion = VersionValue(BundleUtilities.BundleVersion);
         // Only a strictly older installed build gets the prompt.
-        if (num2 < num)
+        if (bundleVersion < actualVersion)
         {
             string title = Localization.Get("NewVersionTitleKey");
             string text = Localization.Get("NewVersionDescriptionKey");
@@ -29,10 +29,10 @@ public class ActualVersionChecker : MonoBehaviour
         }
     }
 
-    private static int VersionValue(string result)
+    private static int VersionValue(string version)
     {
         // Dots are dropped, so "1.05" gives 105; both versions need the same digit layout, and
         // non-digit text makes int.Parse throw.
-        return int.Parse(result.Replace(".", string.Empty));
+        return int.Parse(version.Replace(".", string.Empty));
     }
 }
