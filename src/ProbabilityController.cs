@@ -7,19 +7,18 @@ public class ProbabilityController
     {
         // Sorts the caller's array in place, reversing BonusItem's order; the returned index
         // refers to this sorted order.
-        Array.Sort(items, new Comparison<BonusItem>(delegate (BonusItem x, BonusItem y)
+        Array.Sort(items, delegate (BonusItem x, BonusItem y)
         {
             return -x.CompareTo(y);
-        }));
+        });
 
-        float[] tmp = new float[items.Length];
+        float[] percents = new float[items.Length];
         for(int i=0;i< items.Length; i++)
         {
-            tmp[i] = items[i].Percent;
+            percents[i] = items[i].Percent;
         }
 
-        int ch = GetRandom(tmp);
-        return ch;
+        return GetRandom(percents);
     }
 
     public static int GetRandom(float[] probability)
