@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DALTETECShared;
-using CodeStage.AntiCheat.ObscuredTypes;
 public class RaceManager : SaveableClass {
 	
     private Race current;
@@ -43,12 +42,10 @@ public class RaceManager : SaveableClass {
 
 		UserActionsManager.Instance.Reset();
 
-		string eventName = "Players Data";
-
 		Hashtable parameters = new Hashtable();
 		parameters.Add("control", Constants.Default.controllType.ToString());
 		parameters.Add("camera", Constants.Default.GameCameraSettings.ToString());
-		WellalorAnalytics.Report(eventName, parameters);
+		WellalorAnalytics.Report("Players Data", parameters);
 
 		return CurrentRace;
 	}
@@ -74,10 +71,8 @@ public class RaceManager : SaveableClass {
 		CurrentRace.Finish();
 
 		GameAnalyticsEvents.ReportFinalDistance((int)CurrentRace.Distance);
-		GameAnalyticsEvents.ReportFinalPoints((int)CurrentRace.PointsWithBonus);
+		GameAnalyticsEvents.ReportFinalPoints(CurrentRace.PointsWithBonus);
 
-		var score = (float)CurrentRace.PointsWithBonus;
-		
 		var best = BestResultForMap(CurrentRace.Id);
 		var hasChanged = best.UpdateStats(CurrentRace);
 		// Only marks the manager for saving when the best stats reported a change.
@@ -85,9 +80,7 @@ public class RaceManager : SaveableClass {
 			MarkAsChanged();
 		}
 
-		var info = DataModel.PlayerInfo;
-		// Both values are read as plain ints, summed, then stored back as an ObscuredInt.
-		info.Gold = (ObscuredInt)((int)info.Gold + (int)CurrentRace.Gold);
+		DataModel.PlayerInfo.Gold += CurrentRace.Gold;
 
 		return CurrentRace;
 	}
@@ -105,8 +98,7 @@ public class RaceManager : SaveableClass {
 	}
 	
 	public static string MapForResult(int map){
-		var mapEnum = (RaceMap)map;
-		return MapForResult(mapEnum);
+		return MapForResult((RaceMap)map);
 	}
 	
 	public static string MapForResult(RaceMap map){
