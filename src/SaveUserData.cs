@@ -9,10 +9,10 @@ public class SaveUserData
 
 	public static void SendToServer(UnityUserData data){
 		if(sent) return;
-		Dictionary<string,object> d = data.Save ();
+		Dictionary<string,object> values = data.Save ();
 		var post = new Dictionary<string, string>(); 
 
-		foreach(KeyValuePair<string, object> kp in d){
+		foreach(KeyValuePair<string, object> kp in values){
 			// Every value must be non-null here.
 			post.Add(kp.Key, kp.Value.ToString());
 		}
