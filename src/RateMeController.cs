@@ -26,7 +26,7 @@ public class RateMeController : InstanceBehaviour
     {
         get
         {
-            return (PlayerPrefs.GetInt("OpenCount", 0));
+            return PlayerPrefs.GetInt("OpenCount", 0);
         }
         set
         {
