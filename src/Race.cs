@@ -63,9 +63,10 @@ public class BestStats {
 
 	// Keeps the higher values; says whether either rose.
 	public bool UpdateStats(Race race) {
-		var rose = race.Distance > distance || race.PointsWithBonus > points;
-		if (race.Distance > distance) distance = race.Distance;
-		if (race.PointsWithBonus > points) points = race.PointsWithBonus;
+		var rose = false;
+		if (race.Distance > distance) { distance = race.Distance; rose = true; }
+		var racePoints = race.PointsWithBonus;
+		if (racePoints > points) { points = racePoints; rose = true; }
 		return rose;
 	}
 }
